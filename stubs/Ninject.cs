@@ -1,6 +1,5 @@
-// Stand-in for Ninject and Ninject.Web.Common (and the hook of Ninject's MVC package), not served here:
-// only what NinjectWebCommon calls. The kernel answers a bound type through its binding, builds another
-// class through its widest constructor, and answers null for the rest, as MVC's resolver expects.
+// Stand-in for Ninject and Ninject.Web.Common, not served here: what NinjectWebCommon calls, and a kernel that
+// builds classes through their widest constructor, handed to MVC as Ninject's MVC package does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,16 +16,16 @@ namespace Ninject
 
     public class Binding<T>
     {
-        internal Func<IKernel, object> Make;
+        internal Dictionary<Type, Func<IKernel, object>> Bindings;
 
         public void To<U>() where U : T
         {
-            Make = kernel => kernel.Get(typeof(U));
+            Bindings[typeof(T)] = kernel => kernel.Get(typeof(U));
         }
 
         public void ToMethod(Func<IKernel, T> method)
         {
-            Make = kernel => method(kernel);
+            Bindings[typeof(T)] = kernel => method(kernel);
         }
     }
 
@@ -36,9 +35,7 @@ namespace Ninject
 
         public Binding<T> Bind<T>()
         {
-            var binding = new Binding<T>();
-            bindings[typeof(T)] = kernel => binding.Make(kernel);
-            return binding;
+            return new Binding<T> { Bindings = bindings };
         }
 
         public object Get(Type type)
@@ -85,7 +82,7 @@ namespace Ninject.Web.Common
         }
     }
 
-    // Ninject's per-request and start-up modules: this site needs none of their work.
+    // This site needs none of the work of Ninject's modules.
     public class NinjectHttpModule : IHttpModule
     {
         public void Init(HttpApplication application)

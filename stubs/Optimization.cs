@@ -1,4 +1,4 @@
-// Stand-in for System.Web.Optimization, which no registry here serves: NinjectWebCommon only names it.
+// Stand-in for System.Web.Optimization, not served here: NinjectWebCommon only names it.
 namespace System.Web.Optimization
 {
 }

@@ -1,6 +1,5 @@
 // Stand-in for SQL Server, which can't run here: Entity Framework's own SQL Server provider writes the
-// T-SQL and its parameters, and this runs them on the SQLite file through Mono.Data.Sqlite, rewritten
-// where SQLite's dialect differs.
+// T-SQL and parameters, and this runs them on the SQLite file through Mono.Data.Sqlite, in SQLite's dialect.
 using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Core.Common.CommandTrees;
@@ -32,40 +31,31 @@ namespace BloodDonationSystem.Stubs
             return SqlProviderServices.Instance.GetProviderManifest("2008");
         }
 
+        static readonly string[] rules =
+        {
+            @"\[dbo\]\.", "",
+            @"\[(\w+)\]", "\"$1\"",
+            "^INSERT", "INSERT INTO",
+            "^DELETE", "DELETE FROM",
+            @"^SELECT TOP \((\d+)\)(.*)", "SELECT$2 LIMIT $1",
+            @"cast\((\d) as bit\)", "$1",
+            @"\s+SELECT(.*)@@ROWCOUNT(.*)scope_identity\(\)", ";SELECT$1changes()$2last_insert_rowid()"
+        };
+
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree)
         {
-            return new SqliteCommandDefinition(SqlProviderServices.Instance.CreateCommandDefinition(manifest, tree).CreateCommand());
-        }
-    }
-
-    class SqliteCommandDefinition : DbCommandDefinition
-    {
-        readonly DbCommand sqlServerCommand;
-
-        public SqliteCommandDefinition(DbCommand sqlServerCommand)
-        {
-            this.sqlServerCommand = sqlServerCommand;
-        }
-
-        public override DbCommand CreateCommand()
-        {
-            var command = new SqliteCommand(ToSqlite(sqlServerCommand.CommandText));
+            var sqlServerCommand = SqlProviderServices.Instance.CreateCommandDefinition(manifest, tree).CreateCommand();
+            string sql = sqlServerCommand.CommandText;
+            for (int i = 0; i < rules.Length; i += 2)
+            {
+                sql = Regex.Replace(sql, rules[i], rules[i + 1], RegexOptions.Singleline);
+            }
+            var command = new SqliteCommand(sql);
             foreach (DbParameter p in sqlServerCommand.Parameters)
             {
                 command.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value));
             }
-            return command;
-        }
-
-        static string ToSqlite(string sql)
-        {
-            sql = Regex.Replace(sql, @"\[dbo\]\.", "");
-            sql = Regex.Replace(sql, @"\[(\w+)\]", "\"$1\"");
-            sql = Regex.Replace(sql, "^INSERT", "INSERT INTO");
-            sql = Regex.Replace(sql, "^DELETE", "DELETE FROM");
-            sql = Regex.Replace(sql, @"^SELECT TOP \((\d+)\)(.*)", "SELECT$2 LIMIT $1", RegexOptions.Singleline);
-            sql = Regex.Replace(sql, @"cast\((\d) as bit\)", "$1");
-            return Regex.Replace(sql, @"\s+SELECT(.*)@@ROWCOUNT(.*)scope_identity\(\)", ";SELECT$1changes()$2last_insert_rowid()", RegexOptions.Singleline);
+            return CreateCommandDefinition(command);
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for WebActivatorEx, not served here: at start it runs the methods that this assembly
-// names in its PreApplicationStartMethod attributes, and those of ApplicationShutdownMethod at unload.
+// Stand-in for WebActivatorEx, not served here: runs the methods named by this assembly's
+// PreApplicationStartMethod attributes at start, and by its ApplicationShutdownMethod ones at unload.
 using System;
 using System.Reflection;
 

@@ -9,10 +9,6 @@ namespace BloodDonationSystem.Models
             Database.SetInitializer<Database1Entities7>(null);
         }
 
-        public Database1Entities7() : base("name=Database1Entities7")
-        {
-        }
-
         public DbSet<Donor> Donors { get; set; }
         public DbSet<UserFeedback> UserFeedbacks { get; set; }
         public DbSet<City> Cities { get; set; }

@@ -18,7 +18,6 @@ namespace BloodDonationSystem.Models
             db.SaveChanges();
         }
 
-        // True when no donor has that email yet.
         public bool ValidateDonor(string email)
         {
             return !db.Donors.Any(x => x.Email == email);
@@ -30,7 +29,7 @@ namespace BloodDonationSystem.Models
             db.SaveChanges();
         }
 
-        // The change form does not post JoinDate: the stored one stays.
+        // Keeps the stored JoinDate.
         public void UpdateDonorInfo(Donor d)
         {
             Donor old = db.Donors.Find(d.Email);
@@ -39,7 +38,7 @@ namespace BloodDonationSystem.Models
             db.SaveChanges();
         }
 
-        // Throws when the pair matches no donor.
+        // Throws for a wrong pair.
         public Donor DonorLogin(string email, string password)
         {
             return db.Donors.First(x => x.Email == email && x.Password == password);
