@@ -14,5 +14,28 @@ namespace BloodDonationSystem.Tests
         {
             return client.GetStringAsync(path).Result;
         }
+
+        // Posts "Name=value&..." as a multipart form, with a photo as the file img.
+        public string Post(string path, string fields, string photo = null)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var pair in fields.Split('&').Select(field => field.Split('=')))
+            {
+                form.Add(new StringContent(pair[1]), pair[0]);
+            }
+            if (photo != null)
+            {
+                form.Add(new StringContent(photo), "img", photo);
+            }
+            return client.PostAsync(path, form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        // Registers and logs in a new A+ donor; returns the email.
+        public string Register(string city = "Lahore")
+        {
+            string email = Guid.NewGuid() + "@example.org";
+            Post("My/AddDonors", "Email=" + email + "&Password=pw&ContactNumber=0300&BloodGroup=A+&City=" + city);
+            return email;
+        }
     }
 }

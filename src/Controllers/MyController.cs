@@ -65,6 +65,7 @@ namespace BloodDonationSystem.Controllers
         [HttpPost]
         public ActionResult AddDonors(Donor d)
         {
+            d.Cities = repo.GetCities();
 
             if (ModelState.IsValid)
             {
@@ -76,7 +77,7 @@ namespace BloodDonationSystem.Controllers
                     {
                         var file = Request.Files["img"];
                         d.ImageName = d.ContactNumber + file.FileName;
-                        file.SaveAs(Server.MapPath("~\\Content\\Images\\" + d.ImageName));
+                        file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
 
                     }
                     catch (Exception ex)
@@ -91,17 +92,18 @@ namespace BloodDonationSystem.Controllers
                 {
                     ModelState.AddModelError("", "Email Already taken");
 
-                    return View("Register");
+                    return View("Register", d);
 
                 }
             }
 
-            return View("Register");
+            return View("Register", d);
 
 
         }
         public ActionResult ChangeProfile(Donor d)
         {
+            d.Cities = repo.GetCities();
             if (d.ImageName == null)
             {
                 d.ImageName = ((Donor)Session["User"]).ImageName;
@@ -113,7 +115,7 @@ namespace BloodDonationSystem.Controllers
                 if (file.FileName != "")
                 {
                     d.ImageName = d.ContactNumber + file.FileName;
-                    file.SaveAs(Server.MapPath("~\\Content\\Images\\" + d.ImageName));
+                    file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
                 }
 
             }
@@ -133,7 +135,7 @@ namespace BloodDonationSystem.Controllers
                 return View("Profile");
             }
             else
-                return View("ChangeInfo");
+                return View("ChangeInfo", d);
         }
         public ActionResult FetchDonorInfo()
         {
@@ -202,7 +204,7 @@ namespace BloodDonationSystem.Controllers
                 return View("ThankyouFeedback");
             }
             else
-                return View("Feedback");
+                return View("FeedBack");
 
 
         }
@@ -244,7 +246,7 @@ namespace BloodDonationSystem.Controllers
         {
 
             repo.DelDonor(id);
-            return View("~/Admin/ViewDonors", repo.FetchDonors());
+            return View("~/Views/Admin/ViewDonors.cshtml", repo.FetchDonors());
         }
         public ActionResult GetCities()
         {
