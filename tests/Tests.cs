@@ -70,4 +70,60 @@ namespace BloodDonationSystem.Tests
             Assert.Equal("true", site.Get("My/CheckUserName?UserName=" + email));
         }
     }
+
+    public class AdminTests
+    {
+        readonly Site site = new Site();
+
+        string LogIn(string password = "ADMIN_PASSWORD_PLACEHOLDER")
+        {
+            return site.Post("Admin/DoLogin", "Email=admin@bloodbank.example&Password=" + password);
+        }
+
+        [Fact]
+        public void AdminPagesNeedTheRightPair()
+        {
+            foreach (var page in new[] { "Index", "ViewDonors", "ViewFeedBack", "DeleteDonor?Email=a", "DeleteFeedback?Email=a" })
+            {
+                Assert.Contains("<h1>Log in", site.Get("Admin/" + page));
+            }
+            Assert.Contains("<h1>Log in", LogIn("bad"));
+            Assert.Contains("Admin/AddCity", LogIn());
+            Assert.Contains("Admin/Login", site.Get("Admin/Logout"));
+            Assert.Contains("<h1>Log in", site.Get("Admin/Index"));
+        }
+
+        [Fact]
+        public void AdminDeletesDonors()
+        {
+            string first = site.Register(), second = site.Register();
+            LogIn();
+            Assert.Contains("DeleteDon/" + first, site.Get("Admin/ViewDonors"));
+            Assert.DoesNotContain(first, site.Get("Admin/DeleteDon/" + first));
+            Assert.DoesNotContain(second, site.Get("Admin/DeleteDonor?Email=" + second));
+        }
+
+        [Fact]
+        public void AdminDeletesFeedback()
+        {
+            string first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
+            site.Post("My/AddFeedback", "Feedback=Good&Email=" + first);
+            site.Post("My/AddFeedback", "Feedback=Good&Email=" + second);
+            LogIn();
+            Assert.Contains("DeleteFed/" + first, site.Get("Admin/ViewFeedBack"));
+            Assert.DoesNotContain(first, site.Get("Admin/DeleteFed/" + first));
+            Assert.DoesNotContain(second, site.Get("Admin/DeleteFeedback?Email=" + second));
+        }
+
+        [Fact]
+        public void AddedCityStandsInTheLists()
+        {
+            string city = Guid.NewGuid().ToString();
+            LogIn();
+            Assert.Equal("City Added", site.Post("Admin/CityAdd", "city=" + city));
+            Assert.Contains(city, site.Get("My/Register"));
+            Assert.Contains(city, site.Get("My/NeedBlood"));
+            Assert.Contains(city, site.Get("My/GetCities"));
+        }
+    }
 }

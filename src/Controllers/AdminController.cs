@@ -95,7 +95,7 @@ namespace BloodDonationSystem.Controllers
             {
                 string email = Request["Email"];
                 rep.DelFeedback(email);
-                return View("ViewFeedback", rep.FetchFeedbacks());
+                return View("ViewFeedBack", rep.FetchFeedbacks());
             }
 
             else
