@@ -19,8 +19,8 @@ namespace BloodDonationSystem.Tests
         public void RegisterStoresTheDonorAndPhotoOnce()
         {
             string email = Guid.NewGuid() + "@x.org", fields = "Email=" + email + "&Password=pw&ContactNumber=0301&City=Lahore&BloodGroup=B-";
-            Assert.Contains("<h1>" + email, site.Post("My/AddDonors", fields, "me.png"));
-            Assert.Equal("me.png", site.Get("Content/Images/0301me.png"));
+            Assert.Contains("<h1>" + email, site.Post("My/AddDonors", fields, email + ".png"));
+            Assert.Equal(email + ".png", site.Get("Content/Images/0301" + email + ".png"));
             Assert.Equal("false", site.Get("My/CheckUserName?UserName=" + email));
             Assert.Contains("Email Already taken", site.Post("My/AddDonors", fields));
             Assert.Contains("Password field is required", site.Post("My/AddDonors", fields.Replace("pw", "")));
