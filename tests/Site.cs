@@ -2,7 +2,6 @@ using System.Net;
 
 namespace BloodDonationSystem.Tests
 {
-    // A browser's session with the running site at SITE_URL, else http://127.0.0.1:8080/.
     public class Site
     {
         readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
@@ -15,7 +14,6 @@ namespace BloodDonationSystem.Tests
             return client.GetStringAsync(path).Result;
         }
 
-        // Posts "Name=value&..." as a multipart form, with a photo as the file img.
         public string Post(string path, string fields, string photo = null)
         {
             var form = new MultipartFormDataContent();
@@ -30,7 +28,7 @@ namespace BloodDonationSystem.Tests
             return client.PostAsync(path, form).Result.Content.ReadAsStringAsync().Result;
         }
 
-        // Registers and logs in a new A+ donor; returns the email.
+        // Registers and logs in a new A+ donor.
         public string Register(string city = "Lahore")
         {
             string email = Guid.NewGuid() + "@example.org";

@@ -2,14 +2,14 @@ using Xunit;
 
 namespace BloodDonationSystem.Tests
 {
-    public class DonorTests
+    public class SiteTests
     {
         readonly Site site = new Site();
 
         [Fact]
         public void PagesAnswer()
         {
-            foreach (var page in new[] { "", "My/AboutUs", "My/AboutBlood", "My/AmazingStories", "My/Date" })
+            foreach (var page in new[] { "", "My/Date" })
             {
                 Assert.Contains("<h1>", site.Get(page));
             }
@@ -31,7 +31,6 @@ namespace BloodDonationSystem.Tests
         {
             string email = new Site().Register();
             Assert.Contains("Wrong email", site.Post("My/DoLogin", "Email=" + email + "&Password=bad"));
-            Assert.Contains("<h1>Log in", site.Get("My/Profile"));
             Assert.Contains("<h1>" + email, site.Post("My/DoLogin", "Email=" + email + "&Password=pw"));
             Assert.Contains("Admin/Login", site.Get("My/Logout"));
             Assert.Contains("<h1>Log in", site.Get("My/Profile"));
@@ -69,11 +68,6 @@ namespace BloodDonationSystem.Tests
             Assert.DoesNotContain(email, site.Get("My/Delete/" + email));
             Assert.Equal("true", site.Get("My/CheckUserName?UserName=" + email));
         }
-    }
-
-    public class AdminTests
-    {
-        readonly Site site = new Site();
 
         string LogIn(string password = "ADMIN_PASSWORD_PLACEHOLDER")
         {

@@ -29,7 +29,6 @@ namespace BloodDonationSystem.Models
             db.SaveChanges();
         }
 
-        // Keeps the stored JoinDate.
         public void UpdateDonorInfo(Donor d)
         {
             Donor old = db.Donors.Find(d.Email);
