@@ -61,14 +61,6 @@ namespace BloodDonationSystem.Tests
             Assert.Contains("Feedback field is required", site.Post("My/AddFeedback", "Email=a&Feedback="));
         }
 
-        [Fact]
-        public void DeleteByLinkRemovesTheDonor()
-        {
-            string email = site.Register();
-            Assert.DoesNotContain(email, site.Get("My/Delete/" + email));
-            Assert.Equal("true", site.Get("My/CheckUserName?UserName=" + email));
-        }
-
         string LogIn(string password = "ADMIN_PASSWORD_PLACEHOLDER")
         {
             return site.Post("Admin/DoLogin", "Email=admin@bloodbank.example&Password=" + password);
@@ -77,9 +69,9 @@ namespace BloodDonationSystem.Tests
         [Fact]
         public void AdminPagesNeedTheRightPair()
         {
-            foreach (var page in new[] { "Index", "ViewDonors", "ViewFeedBack", "DeleteDonor?Email=a", "DeleteFeedback?Email=a" })
+            foreach (var page in new[] { "Admin/Index", "Admin/ViewDonors", "Admin/ViewFeedBack", "Admin/DeleteDonor?Email=a", "Admin/DeleteFeedback?Email=a", "Admin/DeleteDon/a", "Admin/DeleteFed/a", "My/Delete/a" })
             {
-                Assert.Contains("<h1>Log in", site.Get("Admin/" + page));
+                Assert.Contains("<h1>Log in", site.Get(page));
             }
             Assert.Contains("<h1>Log in", LogIn("bad"));
             Assert.Contains("Admin/AddCity", LogIn());
@@ -90,11 +82,12 @@ namespace BloodDonationSystem.Tests
         [Fact]
         public void AdminDeletesDonors()
         {
-            string first = site.Register(), second = site.Register();
+            string first = site.Register(), second = site.Register(), third = site.Register();
             LogIn();
             Assert.Contains("DeleteDon/" + first, site.Get("Admin/ViewDonors"));
             Assert.DoesNotContain(first, site.Get("Admin/DeleteDon/" + first));
             Assert.DoesNotContain(second, site.Get("Admin/DeleteDonor?Email=" + second));
+            Assert.DoesNotContain(third, site.Get("My/Delete/" + third));
         }
 
         [Fact]

@@ -110,6 +110,7 @@ namespace BloodDonationSystem.Controllers
         }
         public ActionResult DeleteDon(string id)
         {
+            if (Session["adminLogin"] == null) return View("Login");
             Database1Entities7 bank = new Database1Entities7();
             Donor obj = bank.Donors.First(x => x.Email == id);
             bank.Donors.Remove(obj);
@@ -118,6 +119,7 @@ namespace BloodDonationSystem.Controllers
         }
         public ActionResult DeleteFed(string id)
         {
+            if (Session["adminLogin"] == null) return View("Login");
             Database1Entities7 bank = new Database1Entities7();
             UserFeedback obj = bank.UserFeedbacks.First(x => x.Email == id);
             bank.UserFeedbacks.Remove(obj);
@@ -130,6 +132,7 @@ namespace BloodDonationSystem.Controllers
         }
         public string CityAdd()
         {
+            if (Session["adminLogin"] == null) return "Log in first";
             string CityAdd = Request["city"];
             rep.AddCity(CityAdd);
              return "City Added";

@@ -244,6 +244,7 @@ namespace BloodDonationSystem.Controllers
         }
         public ActionResult Delete(string id)
         {
+            if (Session["adminLogin"] == null) return RedirectToAction("Login", "Admin");
 
             repo.DelDonor(id);
             return View("~/Views/Admin/ViewDonors.cshtml", repo.FetchDonors());
