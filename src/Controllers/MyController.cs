@@ -103,6 +103,7 @@ namespace BloodDonationSystem.Controllers
         }
         public ActionResult ChangeProfile(Donor d)
         {
+            if (!(Session["User"] is Donor user) || user.Email != d.Email) return View("Login");
             d.Cities = repo.GetCities();
             if (d.ImageName == null)
             {
