@@ -43,6 +43,8 @@ namespace BloodDonationSystem.Tests
             Assert.Contains("value=\"0300\"", site.Get("My/ChangeInfo"));
             Assert.Contains("ContactNumber field is required", site.Post("My/ChangeProfile", fields.Replace("0302", "")));
             Assert.Contains("0302me.png", site.Post("My/ChangeProfile", fields, "me.png"));
+            Assert.Contains("0302me.png", site.Post("My/ChangeProfile", fields, "me.txt"));
+            Assert.Contains("Images/me.png", site.Post("My/ChangeProfile", fields, "a/me.png"));
             Assert.Contains("<h1>Log in", new Site().Post("My/ChangeProfile", fields));
             Assert.Contains("<h1>Log in", site.Post("My/ChangeProfile", fields.Replace(email, new Site().Register())));
             Assert.Contains("0302, Karachi, O+", new Site().Post("My/DoLogin", "Email=" + email + "&Password=pw2"));

@@ -7,6 +7,8 @@ using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 
@@ -76,7 +78,8 @@ namespace BloodDonationSystem.Controllers
                     try
                     {
                         var file = Request.Files["img"];
-                        d.ImageName = d.ContactNumber + file.FileName;
+                        if (!Regex.IsMatch(file.FileName, @"(?i)\.(png|jpe?g|gif)$")) throw new InvalidDataException();
+                        d.ImageName = Path.GetFileName(d.ContactNumber + file.FileName);
                         file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
 
                     }
@@ -113,9 +116,9 @@ namespace BloodDonationSystem.Controllers
             try
             {
                 var file = Request.Files["img"];
-                if (file.FileName != "")
+                if (Regex.IsMatch(file.FileName, @"(?i)\.(png|jpe?g|gif)$"))
                 {
-                    d.ImageName = d.ContactNumber + file.FileName;
+                    d.ImageName = Path.GetFileName(d.ContactNumber + file.FileName);
                     file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
                 }
 
