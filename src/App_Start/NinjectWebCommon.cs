@@ -1,30 +1,11 @@
-using System;
-using System.Web;
-
-using Microsoft.Web.Infrastructure.DynamicModuleHelper;
-
-using Ninject;
-using Ninject.Web.Common;
-
 [assembly: WebActivatorEx.PreApplicationStartMethod(typeof(BloodDonationSystem.App_Start.NinjectWebCommon), "Start")]
 [assembly: WebActivatorEx.ApplicationShutdownMethodAttribute(typeof(BloodDonationSystem.App_Start.NinjectWebCommon), "Stop")]
 
 namespace BloodDonationSystem.App_Start
 {
     using System;
-    using System.CodeDom.Compiler;
-    using System.ComponentModel.DataAnnotations;
-    using System.Data.Entity;
-    using System.Data.Entity.Infrastructure;
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
     using System.Web;
-    using System.Web.Mvc;
-    using System.Web.Optimization;
-    using System.Web.Routing;
-    using System.Web.Http;
     using BloodDonationSystem.Models;
-    using Ninject.Web;
     using Ninject.Web.Common;
     using Microsoft.Web.Infrastructure.DynamicModuleHelper;
     using Ninject;
