@@ -109,7 +109,7 @@ namespace BloodDonationSystem.Controllers
             Donor obj = bank.Donors.First(x => x.Email == id);
             bank.Donors.Remove(obj);
             bank.SaveChanges();
-            return View("ViewDonors",rep.FetchDonors().ToList());
+            return View("ViewDonors",rep.FetchDonors());
         }
         public ActionResult DeleteFed(string id)
         {
@@ -118,7 +118,7 @@ namespace BloodDonationSystem.Controllers
             UserFeedback obj = bank.UserFeedbacks.First(x => x.Email == id);
             bank.UserFeedbacks.Remove(obj);
             bank.SaveChanges();
-            return View("ViewFeedBack",rep.FetchFeedbacks().ToList());
+            return View("ViewFeedBack",rep.FetchFeedbacks());
         }
         public ActionResult AddCity()
         {
@@ -127,8 +127,8 @@ namespace BloodDonationSystem.Controllers
         public string CityAdd()
         {
             if (Session["adminLogin"] == null) return "Log in first";
-            string CityAdd = Request["city"];
-            rep.AddCity(CityAdd);
+            string city = Request["city"];
+            rep.AddCity(city);
              return "City Added";
         }
     }

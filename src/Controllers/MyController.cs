@@ -104,7 +104,7 @@ namespace BloodDonationSystem.Controllers
             d.Cities = repo.GetCities();
             if (d.ImageName == null)
             {
-                d.ImageName = ((Donor)Session["User"]).ImageName;
+                d.ImageName = user.ImageName;
             }
 
             try
