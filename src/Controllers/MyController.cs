@@ -11,6 +11,7 @@ namespace BloodDonationSystem.Controllers
     public class MyController : Controller
     {
         IDbRepository repo;
+        static readonly Regex photoType = new Regex(@"(?i)\.(png|jpe?g|gif)$");
 
         public MyController(IDbRepository obj)
         {
@@ -72,7 +73,7 @@ namespace BloodDonationSystem.Controllers
                     try
                     {
                         var file = Request.Files["img"];
-                        if (!Regex.IsMatch(file.FileName, @"(?i)\.(png|jpe?g|gif)$")) throw new InvalidDataException();
+                        if (!photoType.IsMatch(file.FileName)) throw new InvalidDataException();
                         d.ImageName = Path.GetFileName(d.ContactNumber + file.FileName);
                         file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
 
@@ -110,7 +111,7 @@ namespace BloodDonationSystem.Controllers
             try
             {
                 var file = Request.Files["img"];
-                if (Regex.IsMatch(file.FileName, @"(?i)\.(png|jpe?g|gif)$"))
+                if (photoType.IsMatch(file.FileName))
                 {
                     d.ImageName = Path.GetFileName(d.ContactNumber + file.FileName);
                     file.SaveAs(Server.MapPath("~/Content/Images/" + d.ImageName));
